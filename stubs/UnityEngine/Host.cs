@@ -269,10 +269,11 @@ namespace UnityEngine
         internal static GameObject Clone(GameObject source)
         {
             Dictionary<Object, Object> copies = new Dictionary<Object, Object>();
+            bool wasQuiet = quiet;
             quiet = true;
             GameObject clone;
             try { clone = CloneTree(source, null, copies); }
-            finally { quiet = false; }
+            finally { quiet = wasQuiet; }
             foreach (var pair in copies.Where(p => p.Key is Component && !(p.Key is Transform)))
                 for (Type type = pair.Key.GetType(); type != typeof(Object); type = type.BaseType)
                     foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
