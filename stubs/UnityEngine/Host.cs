@@ -230,7 +230,7 @@ namespace UnityEngine
             if (method == null) return false;
             try
             {
-                if (method.Invoke(behaviour, args) is IEnumerator routine) StartCoroutine(behaviour, routine);
+                if (method.Invoke(behaviour, args) is IEnumerator routine) Step(behaviour, routine);
             }
             catch (TargetInvocationException e)
             {
@@ -239,9 +239,8 @@ namespace UnityEngine
             return true;
         }
 
-        internal static void StartCoroutine(MonoBehaviour owner, IEnumerator routine) => Step(owner, routine);
-
-        static void Step(MonoBehaviour owner, IEnumerator routine)
+        // Runs a coroutine up to its next yield.
+        internal static void Step(MonoBehaviour owner, IEnumerator routine)
         {
             try
             {

@@ -128,7 +128,7 @@ namespace UnityEngine
         internal bool started;
 
         // Runs the routine up to its first yield at once; the rest follows frame by frame.
-        public void StartCoroutine(IEnumerator routine) => Host.StartCoroutine(this, routine);
+        public void StartCoroutine(IEnumerator routine) => Host.Step(this, routine);
         public void Invoke(string methodName, float time) => Host.invokes.Add((this, methodName, Time.time + time));
         public static void print(object message) => Debug.Log(message);
     }
