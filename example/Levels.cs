@@ -102,7 +102,7 @@ public static class Levels
         status.GetField("patrolBehaviour").SetValue(script, enemy.AddComponent<PatrolBehavior>());
         status.GetField("marine").SetValue(script, enemy.AddComponent<MarineTroopHitDownToRun>());
         status.GetField("activHit").SetValue(script, enemy.AddComponent<ActivationCodeHitDown>());
-        status.GetField("zombieAttack1").SetValue(script, new AudioClip("enemy" + n + "Cry"));
+        status.GetField("zombieAttack1").SetValue(script, new AudioClip("enemy" + n + "Cry") { length = 1 });
         Host.MakePrefab(enemy);
         return enemy;
     }

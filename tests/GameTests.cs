@@ -123,6 +123,22 @@ public class GameTests : Scene
     }
 
     [Fact]
+    public void Shots_at_the_sky_and_from_a_firearm_without_a_muzzle_still_fire()
+    {
+        Slide(0, 300);
+        Frames(40);
+        Fire(4);
+        Assert.Contains("sound shot from Player", Printed);
+        Assert.DoesNotContain("made Blood", Printed);
+
+        Rifle.Muzzle = null;
+        Output.GetStringBuilder().Clear();
+        Fire(12);
+        Assert.Equal(4, Printed.Split("sound shot from Player").Length - 1);
+        Assert.DoesNotContain("error", Printed);
+    }
+
+    [Fact]
     public void Shots_at_the_ground_sparkle_and_at_the_barrel_set_isbarrel()
     {
         Slide(-240, 0);
@@ -246,6 +262,12 @@ public class GameTests : Scene
         Frames(1);
         Assert.Equal("life7", Controls.GUIObject.LifeGUI.name);
         Assert.Contains("life7", Drawn);
+
+        // A blow above the health left stops at the first life texture.
+        Seconds(2.1f);
+        Player.SendMessage("Hit", 10, SendMessageOptions.RequireReceiver);
+        Assert.Equal("life1", Controls.GUIObject.LifeGUI.name);
+        Assert.DoesNotContain("error", Printed);
     }
 
     [Fact]

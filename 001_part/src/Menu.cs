@@ -74,8 +74,8 @@ public class Menu : MonoBehaviour
         if(Input.GetKeyDown(KeyCode.Escape))
            isQuit = !isQuit;
            
-        // The music setting is read from PlayerPrefs on every frame, so a toggle in OnGUI takes
-        // effect on the next frame.
+        // The music setting is read from PlayerPrefs on every frame, so switching it off in OnGUI
+        // takes effect on the next frame.
         if(PlayerPrefs.GetString("MusicOn") == "True")
         {
             AudioListener.volume = 1;
@@ -110,9 +110,11 @@ if(!isQuit)
         else
         {
             // The click sound plays only when a setting is switched on. Switching it off saves
-            // without a sound.
+            // without a sound. The music source, off until now, is switched on first, as a
+            // disabled source plays nothing.
             if(GUI.Button(new Rect(SW * 0.1f, SH * 0.43f, SW * 0.18f, SH * 0.17f), musicOffText, mySkin.customStyles[0]))
             {
+                  audio.enabled = true;
                   audio.PlayOneShot (buttonClick, 2);
                   PlayerPrefs.SetString("MusicOn", "True");
                   PlayerPrefs.Save();

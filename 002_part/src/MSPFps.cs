@@ -226,7 +226,7 @@ public class MSPFps : MonoBehaviour
         // The Slerp factor of 0.1 is applied per frame, so how fast the turn settles depends on
         // frame rate.
         transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.Euler(0, originalRotation + rotationX, 0), 0.1f);
-        PlayerCam.localRotation = Quaternion.Slerp(PlayerCam.localRotation, Quaternion.Euler(PlayerCam.localRotation.x - rotationY, 0, 0), 0.1f);
+        PlayerCam.localRotation = Quaternion.Slerp(PlayerCam.localRotation, Quaternion.Euler(-rotationY, 0, 0), 0.1f);
     }
 
     void RotatePlayer()
@@ -243,7 +243,7 @@ public class MSPFps : MonoBehaviour
         rotationY = Mathf.Clamp(rotationY, minimumY, maximumY);
 
         transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.Euler(0, originalRotation + rotationX, 0), 0.1f);
-        PlayerCam.localRotation = Quaternion.Slerp(PlayerCam.localRotation, Quaternion.Euler(PlayerCam.localRotation.x - rotationY, 0, 0), 0.1f);
+        PlayerCam.localRotation = Quaternion.Slerp(PlayerCam.localRotation, Quaternion.Euler(-rotationY, 0, 0), 0.1f);
     }
 
     void MovePlayer()
@@ -379,6 +379,9 @@ public class MSPFps : MonoBehaviour
                 GUIPosY2 = GUIPosY2Max;
                 AxeZPos = -0.1f;
 
+                // A shot at the sky has no collider under the crosshair and hits nothing.
+                if (hit.collider != null)
+                {
                 if (hit.collider.tag == "Terrain")
                 {
                     // DontRequireReceiver means a collider without a Hit method is ignored rather
@@ -668,6 +671,7 @@ public class MSPFps : MonoBehaviour
                 {
                     isdie44 = true;
                 }
+                }
 
 
 
@@ -684,7 +688,8 @@ public class MSPFps : MonoBehaviour
                 // Each shot turns the muzzle flash a further 90 degrees so consecutive flashes
                 // look different.
                 muzzleRotate += 90;
-                CurrentWeapon.Muzzle.gameObject.transform.localRotation = Quaternion.AngleAxis(muzzleRotate, Vector3.forward);
+                if (CurrentWeapon.Muzzle)
+                    CurrentWeapon.Muzzle.gameObject.transform.localRotation = Quaternion.AngleAxis(muzzleRotate, Vector3.forward);
                 CurrentWeapon.nextFireTime = Time.time;
             }
             else
@@ -761,10 +766,12 @@ public class MSPFps : MonoBehaviour
 
     public void Hit(int power)
     {
-        // Damage is applied only while Health is above 1 and no hit cooldown is running.
+        // Damage is applied only while Health is above 1 and no hit cooldown is running. Health
+        // stops at 1, the first life texture.
         if (Health > 1 && TBHA == 0)
         {
             Health -= power;
+            if (Health < 1) Health = 1;
             UpdateGUI(GUIComponent.Health);
             TBHA = TimeBeforeHitAgain;
         }

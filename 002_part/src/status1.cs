@@ -83,6 +83,7 @@ public class status1 : MonoBehaviour {
         asource.volume = volume;
         asource.minDistance=20;
         asource.Play();
+        Destroy(g, clip.length);
         // Needs an AudioSource on this object.
         audio.PlayOneShot(clip,2);
         

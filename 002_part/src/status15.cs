@@ -68,6 +68,7 @@ public class status15 : MonoBehaviour {
         asource.volume = volume;
         asource.minDistance=20;
         asource.Play();
+        Destroy(g, clip.length);
         // Needs an AudioSource on this object; the volume argument is not applied here.
         audio.PlayOneShot(clip,2);        
     }

@@ -88,6 +88,7 @@ public class status2 : MonoBehaviour {
         asource.volume = volume;
         asource.minDistance=20;
         asource.Play();
+        Destroy(g, clip.length);
         audio.PlayOneShot(clip,2);
         
     }

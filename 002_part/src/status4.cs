@@ -71,6 +71,7 @@ public class status4 : MonoBehaviour
 		source.minDistance = 20.0f;
 		
 		source.Play();
+		Destroy (go, clip.length);
 		// Needs an AudioSource on this object; the clip plays here too.
 		audio.PlayOneShot(clip, 2F);
 		

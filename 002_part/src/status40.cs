@@ -64,6 +64,7 @@ public class status40 : MonoBehaviour {
 		source.minDistance = 20.0f;
 		
 		source.Play();
+		Destroy (go, clip.length);
 		// Needs an AudioSource on this object; the clip plays here too, at volume 2.
 		audio.PlayOneShot(clip, 2F);
 		

@@ -16,7 +16,7 @@ namespace UnityEngine
         public const float FrameTime = 0.04f;
 
         internal static readonly List<GameObject> scene = new List<GameObject>();
-        internal static readonly List<Object> destroyQueue = new List<Object>();
+        internal static readonly List<(Object obj, float time)> destroyQueue = new List<(Object, float)>();
         internal static readonly List<(MonoBehaviour owner, string method, float time)> invokes = new List<(MonoBehaviour, string, float)>();
         internal static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
         internal static readonly List<string> drawn = new List<string>();
@@ -160,8 +160,10 @@ namespace UnityEngine
 
         static void EndOfFrame()
         {
-            foreach (Object obj in destroyQueue.ToList())
+            foreach (var due in destroyQueue.Where(d => Time.time >= d.time - 0.0001f).ToList())
             {
+                destroyQueue.Remove(due);
+                Object obj = due.obj;
                 if (obj is GameObject go && !go.destroyed)
                 {
                     Say("destroyed " + go.name);
@@ -174,7 +176,6 @@ namespace UnityEngine
                     component.gameObject.components.Remove(component);
                 }
             }
-            destroyQueue.Clear();
             if (pendingLevel is int level)
             {
                 pendingLevel = null;

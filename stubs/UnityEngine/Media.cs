@@ -11,6 +11,8 @@ namespace UnityEngine
 
     public class AudioClip : Object
     {
+        public float length;
+
         public AudioClip(string name) { this.name = name; }
     }
 
@@ -20,9 +22,11 @@ namespace UnityEngine
         public float volume = 1;
         public float minDistance = 1;
 
-        public void Play() => Host.Say("sound " + clip?.name + " from " + name);
+        public void Play() => PlayOneShot(clip, volume);
         public void PlayOneShot(AudioClip clip) => PlayOneShot(clip, 1);
-        public void PlayOneShot(AudioClip clip, float volumeScale) => Host.Say("sound " + clip?.name + " from " + name);
+        // As in Unity, a disabled source plays nothing and says so.
+        public void PlayOneShot(AudioClip clip, float volumeScale) =>
+            Host.Say(enabled ? "sound " + clip?.name + " from " + name : "Can not play a disabled audio source");
         internal override void EnabledChanged() => Host.Say("audio of " + name + (enabled ? " on" : " off"));
     }
 

@@ -37,8 +37,9 @@ namespace UnityEngine
             return original is GameObject ? clone : clone.GetComponent(original.GetType());
         }
 
-        // Takes effect at the end of the frame.
-        public static void Destroy(Object obj) => Host.destroyQueue.Add(obj);
+        // Takes effect at the end of the frame, or of the first frame t seconds later.
+        public static void Destroy(Object obj) => Destroy(obj, 0);
+        public static void Destroy(Object obj, float t) => Host.destroyQueue.Add((obj, Time.time + t));
     }
 
     public sealed class GameObject : Object
